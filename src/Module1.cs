@@ -71,6 +71,16 @@ namespace MelroVo {
 		throw new Exception("Exception in RemoveMenuItem()", ex);
 	    }
 	}
+
+	void AddMenuItem() {
+	    try {
+		buttonImportSolbetroContacts = (Office.CommandBarButton)ToolsMenuBar.Controls.Add(Office.MsoControlType.msoControlButton, missing, missing, missing, true);
+		buttonImportSolbetroContacts.Caption = MENU_ITEM_CAPTION;
+		buttonImportSolbetroContacts.Click += new Office._CommandBarButtonEvents_ClickEventHandler(buttonImportSolbetroContacts_Click);
+	    } catch (Exception ex){
+		throw new Exception("Exception in AddMenuItem()", ex);
+	    }
+	}
         #endregion
 
         private void SelectImportFile() {
