@@ -47,21 +47,16 @@ namespace MelroVo {
 
 	void RemoveMenuItem() {
 	    try {
-		Outlook.Explorer Explorer = (Outlook.Explorer)Application.ActiveExplorer();
+		Outlook.Explorer Explorer = Application.ActiveExplorer();
 		Office.CommandBars cbs = Explorer.CommandBars;
 		menuBar = cbs.ActiveMenuBar;
 
-		Office.CommandBarControl cbrc;
 		foreach (Office.CommandBarControl rcontrol in menuBar.Controls) {
-		    cbrc = rcontrol as Office.CommandBarControl;
-
-		    if (cbrc.Caption == "&Tools") {
-			ToolsMenuBar = (Office.CommandBarPopup)cbrc;
+		    if (rcontrol.Caption == "&Tools") {
+			ToolsMenuBar = (Office.CommandBarPopup)rcontrol;
 			foreach (Office.CommandBarControl control in ToolsMenuBar.Controls) {
-			    cbrc = control as Office.CommandBarControl;
-
-			    if (cbrc.Caption == MENU_ITEM_CAPTION) {
-				cbrc.Delete(null);
+			    if (control.Caption == MENU_ITEM_CAPTION) {
+				control.Delete(null);
 			    }
 			}
 			break;
