@@ -107,7 +107,7 @@ namespace MelroVo {
                     }
                 }
             } catch (Exception ex) {
-                throw new Exception("Exception in ImportSolbetroContacts()", ex);
+                throw new Exception("Exception in SelectImportFile()", ex);
             }
         }
 
