@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using OutlookApplication = Microsoft.Office.Interop.Outlook.Application;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Office = Microsoft.Office.Core;
 using LumenWorks.Framework.IO.Csv;
